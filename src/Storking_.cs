@@ -1,0 +1,81 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the atoms this one is linked to and turns toward them each frame unless a drag is in
+/// progress.
+/// </summary>
+public class Storking_ : MonoBehaviour
+{
+	float[] mTargetRanzi;
+	public GameObject[] mTarget;
+	float mSpeed;
+	Vector3 defRot;
+	public int mCount = 0;
+
+	private bool mEnableUpdate = true;
+
+	void Start()
+	{
+		mSpeed = 2.0f;
+		mTargetRanzi = new float[mTarget.Length];
+		defRot = transform.localRotation.eulerAngles;
+	}
+
+	void Update()
+	{
+		if (mEnableUpdate)
+		{
+			// Runs only over the first mCount slots, but DeleteFriend nulls slots in place without
+			// packing, so a live target can sit past mCount and be skipped.
+			for (int i = 0; i < mCount; i++)
+			{
+				if (mTarget[i] == null)
+					continue;
+
+				float ranzi = Vector3.Distance(mTarget[i].transform.position, gameObject.transform.position);
+				gameObject.transform.LookAt(mTarget[i].transform.position);
+			}
+			// Puts back the rotation saved in Start, so the LookAt calls above leave no lasting
+			// turn.
+			transform.localRotation = Quaternion.Euler(defRot);
+		}
+	}
+
+	/// <summary>
+	/// mTarget must have a free slot at mCount; a full array throws.
+	/// </summary>
+	public void setTarget(GameObject obj)
+	{
+		mTarget[mCount] = obj;
+		mTargetRanzi[mCount] = Vector3.Distance(gameObject.transform.position, obj.transform.position);
+		mCount++;
+	}
+
+	/// <summary>
+	/// Every matching slot is nulled and counted down, not just the first.
+	/// </summary>
+	public void DeleteFriend(GameObject obj)
+	{
+		for(int i = 0; i < mTarget.Length; i++)
+		{
+			if(mTarget[i] == obj.gameObject)
+			{
+				mTarget[i] = null;
+				mCount--;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Called by ClickMove through SendMessage.
+	/// </summary>
+	public void BeginDrag()
+	{
+		mEnableUpdate = false;
+	}
+
+	public void EndDrag()
+	{
+		mEnableUpdate = true;
+	}
+}
