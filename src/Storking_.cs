@@ -25,8 +25,7 @@ public class Storking_ : MonoBehaviour
 	{
 		if (mEnableUpdate)
 		{
-			// Runs only over the first mCount slots, but DeleteFriend nulls slots in place without
-			// packing, so a live target can sit past mCount and be skipped.
+			// Runs over the first mCount slots, where DeleteFriend keeps the targets packed.
 			for (int i = 0; i < mCount; i++)
 			{
 				if (mTarget[i] == null)
@@ -52,16 +51,19 @@ public class Storking_ : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every matching slot is nulled and counted down, not just the first.
+	/// Moves the last target into the freed slot, so the targets stay packed at the front of
+	/// mTarget and mCount stays in step with PairManagerScript.
 	/// </summary>
 	public void DeleteFriend(GameObject obj)
 	{
-		for(int i = 0; i < mTarget.Length; i++)
+		for(int i = 0; i < mCount; i++)
 		{
 			if(mTarget[i] == obj.gameObject)
 			{
-				mTarget[i] = null;
+				mTarget[i] = mTarget[mCount - 1];
+				mTarget[mCount - 1] = null;
 				mCount--;
+				break;
 			}
 		}
 	}
