@@ -114,8 +114,7 @@ namespace UnityEngine
 
         static void Message(GameObject target, string name)
         {
-            if (target != null && target.activeInHierarchy)
-                foreach (var b in target.GetComponents<MonoBehaviour>()) Send(b, name);
+            if (target != null && target.activeInHierarchy) target.SendMessage(name, SendMessageOptions.DontRequireReceiver);
         }
 
         // Calls the named message method, whatever its access; an exception is printed and the

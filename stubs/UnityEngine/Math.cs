@@ -81,7 +81,6 @@ namespace UnityEngine
         public const float PI = MathF.PI;
         public const float Rad2Deg = 180 / MathF.PI;
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
-        internal static float Asin(float f) => MathF.Asin(f);
         public static float Clamp01(float value) => Math.Clamp(value, 0, 1);
     }
 

@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: transforms, where a child's world place is its parent's world
 // place followed by its own local one.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -62,7 +63,7 @@ namespace UnityEngine
         {
             Vector3 d = worldPosition - position;
             if (d.magnitude > 0)
-                rotation = Quaternion.Euler(-Mathf.Asin(d.y / d.magnitude) * Mathf.Rad2Deg, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0);
+                rotation = Quaternion.Euler(-MathF.Asin(d.y / d.magnitude) * Mathf.Rad2Deg, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0);
         }
 
         public void Rotate(Vector3 eulerAngles) => localRotation = localRotation * Quaternion.Euler(eulerAngles);
