@@ -76,8 +76,8 @@ public class FaceAtomBridge : MonoBehaviour
         {
             // 角度計算
             // 2D平面なので基本的にdeltaZは0
-            // Atan2にはdeltaXとdeltaYをdegreeに変換して入力
-            float rotation = Mathf.Atan2(info.longAxis.x, info.longAxis.y) * Mathf.Rad2Deg;
+            // Atan2にはdeltaYとdeltaXをdegreeに変換して入力
+            float rotation = Mathf.Atan2(info.longAxis.y, info.longAxis.x) * Mathf.Rad2Deg;
             return rotation;
         }
         return 0;

@@ -64,12 +64,12 @@ public class RuleTests
     public void FacePartTurnsWithTheLongAxisOfItsAtoms()
     {
         ToMain();
-        float[,] places = { { 100, 0 }, { 101, 0 }, { 100, 3 }, { 104, 4 } };
+        float[,] places = { { 100, 0 }, { 101, 0.5f }, { 102, -0.5f }, { 104, 0 } };
         for (int i = 0; i < 4; i++) GameObject.Find("Nose" + (i + 1)).transform.position = new Vector3(places[i, 0], places[i, 1], 0);
-        Assert.Equal(-135, FaceAtomBridge.GetRotation(AtomScript.AtomType.TYPE_NOSE), 3);
+        Assert.Equal(180, FaceAtomBridge.GetRotation(AtomScript.AtomType.TYPE_NOSE), 3);
         Assert.Equal(0, FaceAtomBridge.GetRotation(AtomScript.AtomType.TYPE_FACE_BASE));
         Play("wait 0.05");
-        Assert.Equal(225, GameObject.Find("Nose").transform.localRotation.eulerAngles.z, 3);
+        Assert.Equal(180, GameObject.Find("Nose").transform.localRotation.eulerAngles.z, 3);
     }
 
     [Fact]
