@@ -19,7 +19,9 @@ public class JobTests
 
     static float Alpha(string owner) => Engine.draws.Single(d => d.owner.name == owner).color.a;
     internal static Vector3 ScreenOf(string name) => Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
-    internal static void Click(Vector3 p) => Play(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", p.x, p.y));
+    // A command that takes a screen point, such as "mouse X Y".
+    static string At(string command, Vector3 p) => string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", command, p.x, p.y);
+    internal static void Click(Vector3 p) => Play(At("click", p));
     static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
     internal static void ToMain()
@@ -147,7 +149,7 @@ public class JobTests
         Link("Nose1", "Nose2");
         Click(new Vector3(700, 550, 0));
         Vector3 p = ScreenOf("Nose1");
-        Play(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", p.x, p.y), "down 0", "mouse 250 500", "up 0", "wait 0.05");
+        Play(At("mouse", p), "down 0", "mouse 250 500", "up 0", "wait 0.05");
         Transform shaft = Named("Shaft(Clone)").Single().transform;
         Vector3 end = shaft.position + shaft.rotation * new Vector3(0, 0, shaft.localScale.z);
         Assert.Equal(GameObject.Find("Nose2").transform.position, shaft.position);
@@ -171,7 +173,7 @@ public class JobTests
         ToAtoms();
         Vector3 p = ScreenOf("Nose1");
         Transform atom = GameObject.Find("Nose1").transform;
-        Play(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", p.x + 5, p.y), "down 0", "mouse 255 500");
+        Play(At("mouse", p + new Vector3(5, 0, 0)), "down 0", "mouse 255 500");
         Assert.Equal(new Vector3(250, 500, 10).ToString(), ScreenOf("Nose1").ToString());
         atom.rotation = Quaternion.Euler(0, 0, 30);
         Play("mouse 260 500");
