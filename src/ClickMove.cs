@@ -24,8 +24,8 @@ public class ClickMove : MonoBehaviour
 		Vector3 screenPoint = Input.mousePosition;
 		// Reuses the depth captured on mouse down so the object stays in the same plane while it
 		// moves.
-		Vector3 localPosition = new Vector3(screenPoint.x, Input.mousePosition.y, mScreenPoint.z);
-		Vector3 worldPosition = Camera.main.ScreenToWorldPoint(localPosition) + mOffset;
+		Vector3 cursorPoint = new Vector3(screenPoint.x, Input.mousePosition.y, mScreenPoint.z);
+		Vector3 worldPosition = Camera.main.ScreenToWorldPoint(cursorPoint) + mOffset;
 		transform.position = worldPosition;
     }
 

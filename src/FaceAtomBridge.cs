@@ -14,10 +14,10 @@ public class FaceAtomBridge : MonoBehaviour
     {
         public Vector2 longAxis;
         public Vector2 shortAxis;
-        public GameObject longAixsObj0;
-        public GameObject longAixsObj1;
-        public GameObject shortAixsObj0;
-        public GameObject shortAixsObj1;
+        public GameObject longAxisObj0;
+        public GameObject longAxisObj1;
+        public GameObject shortAxisObj0;
+        public GameObject shortAxisObj1;
     };
     
     /// <summary>
@@ -110,7 +110,7 @@ public class FaceAtomBridge : MonoBehaviour
     
     static AxisInfo CalcGetAxisInfo(AtomScript.AtomType type)
     {
-        float maxSq = -1;
+        float maxLength = -1;
         AxisInfo retAxisInfo = new AxisInfo();
         List<GameObject> list = GetAtomList(type);
         if (list != null)
@@ -131,15 +131,13 @@ public class FaceAtomBridge : MonoBehaviour
                         Vector3 line = a.transform.position - b.transform.position;
                         // Z is dropped so depth does not change the length in the 2D view.
                         line = new Vector3(line.x, line.y, 0);
-                        // This is the plain length, not its square; it is only compared, so the
-                        // order of the results is the same either way.
-                        float sq = line.magnitude;
+                        float length = line.magnitude;
                         // 長軸取得
-                        if (sq > maxSq)
+                        if (length > maxLength)
                         {
                             // 長軸情報格納
-                            retAxisInfo.longAixsObj0 = a;
-                            retAxisInfo.longAixsObj1 = b;
+                            retAxisInfo.longAxisObj0 = a;
+                            retAxisInfo.longAxisObj1 = b;
                             retAxisInfo.longAxis = line;
 
                             // 短軸取得 (a,bには登録されていないのを渡して登録する)
@@ -167,21 +165,21 @@ public class FaceAtomBridge : MonoBehaviour
                                 }
                             }
 
-                            // With fewer than four atoms maxSq is never updated, so every later
+                            // With fewer than four atoms maxLength is never updated, so every later
                             // pair overwrites the long axis. The result is then whichever pair
                             // came last, not the longest.
                             if (indexC >= 0 && indexD >= 0)
                             {
                                 // 置くは２つ受け取れなかった場合そもそも軸が求められないのでここで終了
-                                retAxisInfo.shortAixsObj0 = list[indexC];
-                                retAxisInfo.shortAixsObj1 = list[indexD];
+                                retAxisInfo.shortAxisObj0 = list[indexC];
+                                retAxisInfo.shortAxisObj1 = list[indexD];
                                 // shortAxis取得
                                 retAxisInfo.shortAxis =
-                                    (Vector2)(retAxisInfo.shortAixsObj0.transform.position -
-                                              retAxisInfo.shortAixsObj1.transform.position);
+                                    (Vector2)(retAxisInfo.shortAxisObj0.transform.position -
+                                              retAxisInfo.shortAxisObj1.transform.position);
 
                                 // 次の比較の為に保存
-                                maxSq = sq;
+                                maxLength = length;
                             }
                         }
                     }

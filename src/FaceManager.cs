@@ -143,7 +143,7 @@ public class FaceManager : MonoBehaviour {
     void Parts4PCalc(AtomScript.AtomType argAtomType)
     {
         GameObject[] list = GameObject.FindGameObjectsWithTag("Atom");
-        List<GameObject> tempList = new List<GameObject>();
+        List<GameObject> atoms = new List<GameObject>();
 
         foreach (var data in list)
         {
@@ -151,33 +151,33 @@ public class FaceManager : MonoBehaviour {
             if (atom.mType == argAtomType)
             {
                 // 要素追加
-                tempList.Add(data);
+                atoms.Add(data);
             }
         }
 
-        List<float> atomList = new List<float>();
+        List<float> distances = new List<float>();
         //アトムとアトムの距離をかんたんのぱたーんを求める
 
         //0=1
-        atomList.Add(Vector3.Distance(tempList[0].transform.position,tempList[1].transform.position));
+        distances.Add(Vector3.Distance(atoms[0].transform.position,atoms[1].transform.position));
         //0=2
-        atomList.Add(Vector3.Distance(tempList[0].transform.position,tempList[2].transform.position));
+        distances.Add(Vector3.Distance(atoms[0].transform.position,atoms[2].transform.position));
         //0=3
-        atomList.Add(Vector3.Distance(tempList[0].transform.position,tempList[3].transform.position));
+        distances.Add(Vector3.Distance(atoms[0].transform.position,atoms[3].transform.position));
         //1=2
-        atomList.Add(Vector3.Distance(tempList[1].transform.position,tempList[2].transform.position));
+        distances.Add(Vector3.Distance(atoms[1].transform.position,atoms[2].transform.position));
         //1=3
-        atomList.Add(Vector3.Distance(tempList[1].transform.position,tempList[3].transform.position));
+        distances.Add(Vector3.Distance(atoms[1].transform.position,atoms[3].transform.position));
         //2=3
-        atomList.Add(Vector3.Distance(tempList[2].transform.position,tempList[3].transform.position));
+        distances.Add(Vector3.Distance(atoms[2].transform.position,atoms[3].transform.position));
 
-        float ranzi = 0f;
+        float maxDistance = 0f;
         int select = 0;
 
-        // ranzi stays 0 and select is never used, so nothing comes out of this loop.
-        for(int i =0; i < atomList.Count; i++)
+        // maxDistance stays 0 and select is never used, so nothing comes out of this loop.
+        for(int i =0; i < distances.Count; i++)
         {
-            if(atomList[i] > ranzi)
+            if(distances[i] > maxDistance)
                 select = i;
         }
     }
@@ -282,7 +282,7 @@ public class FaceManager : MonoBehaviour {
             var pos = initPosList[(int)type];
             argPos2D += new Vector2(pos.x , pos.y);
 
-            ApplyPosChenge(obj, argPos2D);
+            ApplyPosChange(obj, argPos2D);
         }
     }
 
@@ -304,7 +304,7 @@ public class FaceManager : MonoBehaviour {
         }
     }
 
-    private void ApplyPosChenge(GameObject argObj, Vector2 argPos2D)
+    private void ApplyPosChange(GameObject argObj, Vector2 argPos2D)
     {
         argObj.transform.localPosition = new Vector3(argPos2D.x, argPos2D.y, 0);      //顔表示位置変更
     }

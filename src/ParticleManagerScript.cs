@@ -18,7 +18,7 @@ public class ParticleManagerScript : MonoBehaviour {
 	//particles have been created
 	private bool searchFlag;
 	//selected atom base name
-	private string mTmpName;
+	private string mSelectedName;
 	private int count;
 	// Use this for initialization
 	void Awake () {
@@ -46,24 +46,24 @@ public class ParticleManagerScript : MonoBehaviour {
 
 	void changeName()
 	{
-		// Types that are not listed leave mTmpName unchanged; mAtomNames needs at least five
+		// Types that are not listed leave mSelectedName unchanged; mAtomNames needs at least five
 		// entries.
 		switch (mScr.mSelectObj0.GetComponent<AtomScript>().mType)
 		{
 			case AtomScript.AtomType.TYPE_RIGHT_EYE: 
-				mTmpName = mAtomNames[0];
+				mSelectedName = mAtomNames[0];
 				break;
 			case AtomScript.AtomType.TYPE_LEFT_EYE: 
-				mTmpName = mAtomNames[1];
+				mSelectedName = mAtomNames[1];
 				break;
 			case AtomScript.AtomType.TYPE_NOSE: 
-				mTmpName = mAtomNames[2];
+				mSelectedName = mAtomNames[2];
 				break;
 			case AtomScript.AtomType.TYPE_MOUSE:
-				mTmpName = mAtomNames[3];
+				mSelectedName = mAtomNames[3];
 				break;
 			case AtomScript.AtomType.TYPE_FACE_BASE:
-				mTmpName = mAtomNames[4];
+				mSelectedName = mAtomNames[4];
 				break;
 		}
 	}
@@ -73,11 +73,11 @@ public class ParticleManagerScript : MonoBehaviour {
 	{
 		for(int i=0; i<mMaxAtomNumber; i++){
 			//atom effect
-			string _tmp = mTmpName + (i+1);
+			string _atomName = mSelectedName + (i+1);
 			// If no object has that name, Find returns null and the next line throws.
-			GameObject _instance = GameObject.Find(_tmp);
-			GameObject _prtclInstance = (GameObject)Instantiate(mParticleObj,_instance.transform.position, mParticleObj.transform.rotation);
-			_prtclInstance.transform.parent = _instance.transform;
+			GameObject _atom = GameObject.Find(_atomName);
+			GameObject _prtclInstance = (GameObject)Instantiate(mParticleObj,_atom.transform.position, mParticleObj.transform.rotation);
+			_prtclInstance.transform.parent = _atom.transform;
 			// mParticles must hold at least mMaxAtomNumber slots.
 			mParticles[i] = _prtclInstance;
 		}
@@ -95,7 +95,7 @@ public class ParticleManagerScript : MonoBehaviour {
 		}
 		resetFlag = true;
 		searchFlag = false;
-		mTmpName = "";
+		mSelectedName = "";
 	}
 
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class RotateScript : MonoBehaviour {
 
 	//rotate script
-	private float mRadius;
+	private float mAngle;
 	public float mSpeed = 1;
 	MouseLineControllerScript mScr;
 
@@ -20,8 +20,8 @@ public class RotateScript : MonoBehaviour {
 		{
 			// mSpeed is in half turns per second in degrees, for example 1 gives about 3.14
 			// degrees a second.
-			mRadius = mSpeed * Mathf.PI * Time.deltaTime;
-			transform.Rotate(new Vector3(0,mRadius,0));
+			mAngle = mSpeed * Mathf.PI * Time.deltaTime;
+			transform.Rotate(new Vector3(0,mAngle,0));
 		}
 	}
 }

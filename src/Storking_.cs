@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Storking_ : MonoBehaviour
 {
-	float[] mTargetRanzi;
+	float[] mTargetDistance;
 	public GameObject[] mTarget;
 	float mSpeed;
 	Vector3 defRot;
@@ -17,7 +17,7 @@ public class Storking_ : MonoBehaviour
 	void Start()
 	{
 		mSpeed = 2.0f;
-		mTargetRanzi = new float[mTarget.Length];
+		mTargetDistance = new float[mTarget.Length];
 		defRot = transform.localRotation.eulerAngles;
 	}
 
@@ -46,7 +46,7 @@ public class Storking_ : MonoBehaviour
 	public void setTarget(GameObject obj)
 	{
 		mTarget[mCount] = obj;
-		mTargetRanzi[mCount] = Vector3.Distance(gameObject.transform.position, obj.transform.position);
+		mTargetDistance[mCount] = Vector3.Distance(gameObject.transform.position, obj.transform.position);
 		mCount++;
 	}
 

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class TitleRotateScript : MonoBehaviour {
 
-	private float mRaidus;
+	private float mAngle;
 	public float mSpeed = 1;
 
 	// Update is called once per frame
 	void Update () {
 		//rotate lines
-		mRaidus = mSpeed * Mathf.PI * Time.deltaTime;
-		transform.Rotate(new Vector3(0,mRaidus,0));
+		mAngle = mSpeed * Mathf.PI * Time.deltaTime;
+		transform.Rotate(new Vector3(0,mAngle,0));
 	}
 }

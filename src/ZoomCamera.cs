@@ -121,7 +121,7 @@ public class ZoomCamera : MonoBehaviour {
                     {
                         // The acceleration is worked out again every frame from fixed end points,
                         // so it stays the same during one phase.
-                        Vector3 acc = CalcAccelarator(m_outerCameraPos_ZoomOut, m_outerCameraPos_ZoomIn, m_ZoomInTime_Outer, m_tempInitVellocity);  
+                        Vector3 acc = CalcAcceleration(m_outerCameraPos_ZoomOut, m_outerCameraPos_ZoomIn, m_ZoomInTime_Outer, m_tempInitVellocity);  
                         UpdatePosition(acc);
                     }
                 }
@@ -142,7 +142,7 @@ public class ZoomCamera : MonoBehaviour {
                     else
                     {
                         //加速度の計算;
-                        Vector3 acc = CalcAccelarator(m_innerCameraPos_ZoomOut, m_innerCameraPos_ZoomIn, m_ZoomInTime_Innner, m_tempInitVellocity);
+                        Vector3 acc = CalcAcceleration(m_innerCameraPos_ZoomOut, m_innerCameraPos_ZoomIn, m_ZoomInTime_Innner, m_tempInitVellocity);
                         UpdatePosition(acc);
                     }
                 }
@@ -173,7 +173,7 @@ public class ZoomCamera : MonoBehaviour {
                     }
                     else
                     {
-                        Vector3 acc = CalcAccelarator(m_innerCameraPos_ZoomIn, m_innerCameraPos_ZoomOut, m_ZoomOutTime_Inner, m_tempInitVellocity);
+                        Vector3 acc = CalcAcceleration(m_innerCameraPos_ZoomIn, m_innerCameraPos_ZoomOut, m_ZoomOutTime_Inner, m_tempInitVellocity);
                         UpdatePosition(acc);
                     }
                 }
@@ -191,7 +191,7 @@ public class ZoomCamera : MonoBehaviour {
                     }
                     else
                     {
-                        Vector3 acc = CalcAccelarator(m_outerCameraPos_ZoomIn, m_outerCameraPos_ZoomOut, m_ZoomOutTime_Outer, m_tempInitVellocity);
+                        Vector3 acc = CalcAcceleration(m_outerCameraPos_ZoomIn, m_outerCameraPos_ZoomOut, m_ZoomOutTime_Outer, m_tempInitVellocity);
                         UpdatePosition(acc);
                     }
                 }
@@ -206,16 +206,16 @@ public class ZoomCamera : MonoBehaviour {
     }
 
     //ビューの切り替え処理をするための関数
-    public void OnSwitchCamera(bool bInnner ,bool bZoom)
+    public void OnSwitchCamera(bool bInner ,bool bZoom)
     {
         // With only one camera assigned this check still passes, and the other SetActive then
         // throws.
         if(m_OuterCamera != null || m_InnerCamera != null)
         {
-            m_OuterCamera.SetActive(!bInnner);
-            m_InnerCamera.SetActive(bInnner);
+            m_OuterCamera.SetActive(!bInner);
+            m_InnerCamera.SetActive(bInner);
 
-            if (bInnner == true)
+            if (bInner == true)
             {
                 m_currentCamera = m_InnerCamera;
                 if (bZoom == true)
@@ -253,7 +253,7 @@ public class ZoomCamera : MonoBehaviour {
         }
     }
 
-    public Vector3 CalcAccelarator(Vector3 startPos,Vector3 endPos,float time,Vector3 initVellocity)
+    public Vector3 CalcAcceleration(Vector3 startPos,Vector3 endPos,float time,Vector3 initVellocity)
     {
        //加速を計算 2*s/(t^2)
         Vector3 acc = (2.0f * (endPos - startPos))/(time * time);
