@@ -7,7 +7,7 @@ public class BG_InnerAnim : MonoBehaviour
 {
 	public Material BGmaterial;
 	public Texture2D[] textures;
-	public float changeTime = (float)0.5;
+	public float changeTime = 0.5f;
 
 	private int texNum;
 	private float timer;

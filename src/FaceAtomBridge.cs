@@ -40,21 +40,14 @@ public class FaceAtomBridge : MonoBehaviour
                 PairManagerScript pair = obj.GetComponent<PairManagerScript>();
                 if (pair != null)
                 {
-                    int count = pair.mCountPair;
-                    lineState[i] = count;
+                    lineState[i] = pair.mCountPair;
                 }
                 i++;
             }
 
             // 全てのAtomの線の本数から考えて
             // どのパーツが適用できるかを判定する
-            var ret = LineNumber.CalcGetAtomLineNum_fromLineState(lineState);
-            
-            string debugStr = string.Empty;
-            foreach (int idx in lineState)
-                debugStr += idx + " ";
-
-            return ret;
+            return LineNumber.CalcGetAtomLineNum_fromLineState(lineState);
         }
         return 0;
     }
@@ -77,8 +70,7 @@ public class FaceAtomBridge : MonoBehaviour
             // 角度計算
             // 2D平面なので基本的にdeltaZは0
             // Atan2にはdeltaYとdeltaXをdegreeに変換して入力
-            float rotation = Mathf.Atan2(info.longAxis.y, info.longAxis.x) * Mathf.Rad2Deg;
-            return rotation;
+            return Mathf.Atan2(info.longAxis.y, info.longAxis.x) * Mathf.Rad2Deg;
         }
         return 0;
     }
@@ -175,8 +167,8 @@ public class FaceAtomBridge : MonoBehaviour
                                 retAxisInfo.shortAxisObj1 = list[indexD];
                                 // shortAxis取得
                                 retAxisInfo.shortAxis =
-                                    (Vector2)(retAxisInfo.shortAxisObj0.transform.position -
-                                              retAxisInfo.shortAxisObj1.transform.position);
+                                    retAxisInfo.shortAxisObj0.transform.position -
+                                    retAxisInfo.shortAxisObj1.transform.position;
 
                                 // 次の比較の為に保存
                                 maxLength = length;

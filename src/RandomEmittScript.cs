@@ -20,7 +20,7 @@ public class RandomEmittScript : MonoBehaviour {
 			// object's height.
 			Vector3 tmp = Random.insideUnitCircle * mRadius;
 			Vector3 _pos = new Vector3 (tmp.x, 0, tmp.y);
-			GameObject _instance = (GameObject)GameObject.Instantiate (mEnemyObj, transform.position + _pos, transform.rotation);
+			GameObject.Instantiate (mEnemyObj, transform.position + _pos, transform.rotation);
 		}
 	}
 	

@@ -31,7 +31,6 @@ public class Storking_ : MonoBehaviour
 				if (mTarget[i] == null)
 					continue;
 
-				float ranzi = Vector3.Distance(mTarget[i].transform.position, gameObject.transform.position);
 				gameObject.transform.LookAt(mTarget[i].transform.position);
 			}
 			// Puts back the rotation saved in Start, so the LookAt calls above leave no lasting
